@@ -1,0 +1,9 @@
+// Replaces the missing framework enum Ixlelin.Framework.ZZeEditStatus.
+namespace Ixlelin.Framework
+{
+    public enum ZZeEditStatus
+    {
+        Unproven,
+        Verified
+    }
+}
