@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI;
@@ -21,6 +22,22 @@ namespace Ixlelin.Tests
         private static readonly string Root = FindRoot(AppDomain.CurrentDomain.BaseDirectory);
         private readonly List<StreamContext> _Contexts = new List<StreamContext>();
         protected StreamContext Trans;
+
+        static DbTest()
+        {
+            // The first request that System.Web reads swaps in the configuration of a hosted site, which
+            // outside a host finds nothing; the test process keeps reading its own App.config.
+            FieldInfo system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            object own = system.GetValue(null);
+            try
+            {
+                new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new StringWriter())).Request[""]?.ToString();
+            }
+            catch (NullReferenceException)
+            {
+            }
+            system.SetValue(null, own);
+        }
 
         protected DbTest()
         {
