@@ -93,6 +93,15 @@ namespace Ixlelin.Tests
             return html.ToString();
         }
 
+        /// <summary>A request of live block DEMO (unless given) after the first, with the name/value pairs given.</summary>
+        protected static string Post(params string[] pairs)
+        {
+            string query = "ZZLiveBlock=DEMO&IsPostBack=YES";
+            for (int i = 0; i < pairs.Length; i += 2)
+                query += "&" + Uri.EscapeDataString(pairs[i]) + "=" + Uri.EscapeDataString(pairs[i + 1]);
+            return Page(query);
+        }
+
         /// <summary>The value that the page writes into the field of that name.</summary>
         protected static string Field(string html, string name)
         {

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using Xunit;
 
@@ -7,15 +6,6 @@ namespace Ixlelin.Tests
     /// <summary>The screen's jobs as a browser runs them: one request through UID08027AUI each, values posted by name.</summary>
     public class PageTests : DbTest
     {
-        /// <summary>A request of live block DEMO (unless given) after the first, with the name/value pairs given.</summary>
-        protected static string Post(params string[] pairs)
-        {
-            string query = "ZZLiveBlock=DEMO&IsPostBack=YES";
-            for (int i = 0; i < pairs.Length; i += 2)
-                query += "&" + pairs[i] + "=" + Uri.EscapeDataString(pairs[i + 1]);
-            return Page(query);
-        }
-
         private static string Shown(string html)
         {
             return string.Join("|", new[] { "PSC_NO", "COMP_CODE", "ODTP_STATUS", "ODTP_RMKS" }.Select(c => Field(html, "Txt_PSCHDTM_" + c)))
