@@ -12,7 +12,8 @@ namespace Ixlelin.Framework.UI
     /// <summary>
     /// The record grid: the rows of query USQL_CODE with its where clauses, PageSize a page (the page
     /// kept in VIEW_STATUS and posted in the field Name_PAGE), the row whose PK_DATA is Pointer_Value
-    /// marked; a row click posts RETRIEVE;PICKUP with the row's PK_DATA in ZZEventOpts.
+    /// marked; a row click posts RETRIEVE;PICKUP with the row's PK_DATA in ZZEventOpts. A new lookup
+    /// (ZZEventArgs RETRIEVE;LOOKUP) starts at the first page.
     /// </summary>
     public class WebCellsPanel
     {
@@ -55,6 +56,8 @@ namespace Ixlelin.Framework.UI
 
         public void Process()
         {
+            if (ZZEventArgs == "RETRIEVE;LOOKUP")
+                VIEW_STATUS["PAGE"] = "1";
             ZZSQLStatement statement = new ZZSQLStatement { Trans = Trans, UID_CODE = UID_CODE };
             statement.Process(USQL_CODE);
             foreach (string[] where in _Where)
@@ -101,7 +104,7 @@ namespace Ixlelin.Framework.UI
                     + HttpUtility.HtmlAttributeEncode("return ZZPost('RETRIEVE;PICKUP','VIEW'," + HttpUtility.JavaScriptStringEncode(row.getValue("PK_DATA"), true) + ")") + "\">"
                     + string.Concat(_Wxf.Columns.Select(c => "<td>" + HttpUtility.HtmlEncode(row.getValue(c.Name)) + "</td>")) + "</tr>");
             }
-            string field = HttpUtility.JavaScriptStringEncode(Name + "_PAGE", true);
+            string field = HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(Name + "_PAGE", true));
             writer.Write("</table><input type=\"hidden\" name=\"" + HttpUtility.HtmlAttributeEncode(Name) + "_PAGE\" value=\"" + Page + "\" />"
                 + (Page > 1 ? "<button type=\"button\" onclick=\"ZZPage(" + field + "," + (Page - 1) + ")\">&lt;</button>" : "")
                 + " " + Page + " " + (_More ? "<button type=\"button\" onclick=\"ZZPage(" + field + "," + (Page + 1) + ")\">&gt;</button>" : ""));

@@ -15,7 +15,7 @@ namespace Ixlelin.Framework.UI
     public class Window
     {
         private const string SCRIPT = "function ZZPost(a,s,o,clear,ask){var f=document.forms.ZZForm;if(ask&&!confirm(ask))return false;"
-            + "if(clear)f.querySelectorAll('.xform input:not([readonly]),.xform textarea:not([readonly])').forEach(function(e){e.value='';});"
+            + "if(clear)f.querySelectorAll('.xform input:not([type=checkbox]),.xform textarea').forEach(function(e){e.value='';});"
             + "f.ZZEventArgs.value=a;f.ZZEventStatus.value=s;f.ZZEventOpts.value=o||'';f.submit();return false;}"
             + "function ZZPage(n,p){var f=document.forms.ZZForm;f.elements[n].value=p;f.submit();}"
             + "function RefreshData(c,m,n){var e=document.getElementsByName(n)[0],l=document.getElementById('lst_'+c);if(e&&l)"

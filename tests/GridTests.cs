@@ -38,7 +38,7 @@ namespace Ixlelin.Tests
         [Fact]
         public void Quick_search_looks_in_any_column_or_in_the_chosen_one()
         {
-            string any = Post("ZZEventArgs", "RETRIEVE;LOOKUP", "ZZEventStatus", "VIEW", "Txt_Quick_Lookup", "c01", "Txt_Quick_Field", "ZZLOOKUP_ANY_COLUMN");
+            string any = Post("ZZEventArgs", "RETRIEVE;LOOKUP", "ZZEventStatus", "VIEW", "Txt_Quick_Lookup", "c01", "Txt_Quick_Field", "ZZLOOKUP_ANY_COLUMN", "Wxf_PAGE", "2");
             Assert.Equal("PS000001|[PS000001] PS000002", Field(any, "Txt_PSCHDTM_PSC_NO") + "|" + Grid(any));
             Assert.Contains("type=\"hidden\" name=\"Txt_Quick_Field\" value=\"ZZLOOKUP_ANY_COLUMN\"", any);
             Exec("INSERT INTO ZZSETTING VALUES ('ZZLOOKUP_ANY_COLUMN', 'NO'); UPDATE PSCHDTM SET ODTP_RMKS = 'see REF-200' WHERE PSC_NO = 'PT000001'");
