@@ -54,13 +54,10 @@ namespace Ixlelin.Tests
 
         protected static void Exec(string sql)
         {
-            using (var connection = new NpgsqlConnection(ConfigurationManager.ConnectionStrings[ZZGeneral.DbName()].ConnectionString))
-            {
-                connection.Open();
-                new NpgsqlCommand(sql, connection).ExecuteNonQuery();
-            }
+            Scalar(sql);
         }
 
+        /// <summary>Runs SQL on the test database and gives the first value of its result.</summary>
         protected static string Scalar(string sql)
         {
             using (var connection = new NpgsqlConnection(ConfigurationManager.ConnectionStrings[ZZGeneral.DbName()].ConnectionString))
