@@ -254,8 +254,8 @@ namespace Ixlelin.UserPanel
 
             QueryRows objQueryRows = new QueryRows(this.Trans);
             objQueryRows.CommandText = oZZQLite.SQLStatement;
-            // The row reader itself is capped at 10 rows, independent of objEventArgs.Top.
-            objQueryRows.Top = 10;
+            // The row reader reads the same one row more than the requested page size.
+            objQueryRows.Top = objEventArgs.Top + 1;
             objQueryRows.Open();
 
             // Grid columns are declared in AttributeMappings order. The row loop reads values by

@@ -31,10 +31,10 @@ namespace Ixlelin.Tests
         }
 
         [Fact]
-        public void Search_reads_at_most_ten_rows_and_honours_the_restriction()
+        public void Search_reads_one_row_more_than_the_page_size()
         {
             Exec("INSERT INTO PSCHDTM (PSC_NO, COMP_CODE, ODTP_CODE) SELECT 'PX' || n, 'C01', 'PS' FROM generate_series(10, 21) n");
-            Assert.Equal(10, Search("ADMIN", 20, "PSCHDTM.COMP_CODE", "C01").Wxf.Rows.Count);
+            Assert.Equal(13, Search("ADMIN", 12, "PSCHDTM.COMP_CODE", "C01").Wxf.Rows.Count);
             Assert.Equal(3, Search("ADMIN", 2, "PSCHDTM.COMP_CODE", "C01").Wxf.Rows.Count);
         }
 
