@@ -85,9 +85,8 @@ namespace Ixlelin.UserPanel
                     _XEventArgs.Data["LOOKUP_DATA"] = _UID08027AV.ZZLookup;
                     _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "PSC_NO";
                     _UID08027AV.ZZPanels["UID08027A", "lookup"] = _UID08027AV.ZZLookup;
-                    // In this branch the lookup text itself is stored as the column, unlike the
-                    // other branches, which store the option.
-                    _UID08027AV.ZZPanels["UID08027A", "column"] = _UID08027AV.ZZLookup;
+                    // The empty option is stored, so ACTIVETAB restores "no column chosen".
+                    _UID08027AV.ZZPanels["UID08027A", "column"] = _UID08027AV.ZZWebOption;
                 }
             }
             else if (cDefined_Code == "PICKUP")

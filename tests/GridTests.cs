@@ -56,6 +56,8 @@ namespace Ixlelin.Tests
             string tab = Post(new[] { "ZZEventArgs", "RETRIEVE;ACTIVETAB", "ZZEventStatus", "VIEW", "Txt_PSCHDTM_PSC_NO", "PS000001" }
                 .Concat(panels.SelectMany(p => new[] { p, Field(lookup, p) })).ToArray());
             Assert.Equal("PT000001|yard|[PT000001]", Field(tab, "Txt_PSCHDTM_PSC_NO") + "|" + Field(tab, "Txt_Quick_Lookup") + "|" + Grid(tab));
+            string plain = Post("ZZEventArgs", "RETRIEVE;LOOKUP", "ZZEventStatus", "VIEW", "Txt_Quick_Lookup", "PS000002", "Txt_Quick_Field", "");
+            Assert.Equal("PS000002|", Field(plain, "Txt_PSCHDTM_PSC_NO") + "|" + Field(plain, panels[1]));
         }
 
         [Fact]
