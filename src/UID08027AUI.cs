@@ -290,8 +290,8 @@ namespace Ixlelin.UserPanel
             }
             catch (LogisticException ex)
             {
-                // Business exceptions are shown to the user. Any other exception is only logged,
-                // and the screen gets no message about it.
+                // Business exceptions are shown to the user. Any other exception is shown with its
+                // message as well.
                 _UID08027AV.Exceptions.Add(ex);
                 Dot.StreamObject.ZZTrace.Error(ZFILE_NAME, ex);
                 try
@@ -307,6 +307,7 @@ namespace Ixlelin.UserPanel
             }
             catch (Exception ex)
             {
+                _UID08027AV.Exceptions.Add(new LogisticException("UID08027A", ex.Message, ""));
                 Dot.StreamObject.ZZTrace.Error(ZFILE_NAME, ex);
                 try
                 {

@@ -75,6 +75,10 @@ namespace Ixlelin.Tests
                 "Txt_PSCHDTM_COMP_CODE", "C01", "Txt_PSCHDTM_ODTP_CODE", "PS", "Txt_PSCHDTM_ODTP_RMKS", "Not stored");
             Assert.Contains("PSC_NO: Posted PS000002", posted);
             Assert.Equal("Posted delivery", Scalar("SELECT ODTP_RMKS FROM PSCHDTM WHERE PSC_NO = 'PS000002'"));
+            string failed = Post("ZZVIEW_STATUS_CODE", "UPDATE", "ZZEventArgs", "SAVE", "ZZEventStatus", "VIEW", "Txt_PSCHDTM_PSC_NO", "PS000001",
+                "Txt_PSCHDTM_COMP_CODE", "C01", "Txt_PSCHDTM_ODTP_CODE", "PS", "Txt_PSCHDTM_ODTP_RMKS", "Not stored", "Txt_PSCHDTM_REFX_NO", "A REFERENCE LONGER THAN ITS COLUMN");
+            Assert.Matches("<p class=\"message\">UID08027A: [^<]*value too long", failed);
+            Assert.Equal("Edited", Scalar("SELECT ODTP_RMKS FROM PSCHDTM WHERE PSC_NO = 'PS000001'"));
         }
 
         [Fact]
