@@ -116,15 +116,15 @@ namespace Ixlelin.UserPanel
 
             }
 
-            Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456...DATA_STATUS_CODE1 ");
+            ZZTrace.Debug(ZFILE_NAME, "...123456...DATA_STATUS_CODE1 ");
             UID08027AE entityX = _UID08027AM.Retrieves(_XEventArgs, entity);
 
-            Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456...DATA_STATUS_CODE2 " + entityX.DATA_STATUS_CODE);
-            foreach (Dot.StreamObject.LogisticException _Exception in entityX.Exceptions)
-                Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456...Exceptions " + _Exception.Name + " - " + _Exception.Logistic + " - " + _Exception.Refx);
+            ZZTrace.Debug(ZFILE_NAME, "...123456...DATA_STATUS_CODE2 " + entityX.DATA_STATUS_CODE);
+            foreach (LogisticException _Exception in entityX.Exceptions)
+                ZZTrace.Debug(ZFILE_NAME, "...123456...Exceptions " + _Exception.Name + " - " + _Exception.Logistic + " - " + _Exception.Refx);
 
-            Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456...Count " + entityX.Exceptions.Count);
-            Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, entityX.PSC_NO); 
+            ZZTrace.Debug(ZFILE_NAME, "...123456...Count " + entityX.Exceptions.Count);
+            ZZTrace.Debug(ZFILE_NAME, entityX.PSC_NO); 
 
             // Both branches do the same thing. When the result is not "Verified", the view keeps
             // its previous entity and only the exceptions are replaced.
@@ -179,11 +179,11 @@ namespace Ixlelin.UserPanel
         {
             UID08027AE entityX = _UID08027AM.Update(_UID08027AV.Entity);
 
-            Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456...DATA_STATUS_CODE2 " + entityX.DATA_STATUS_CODE);
-            foreach (Dot.StreamObject.LogisticException _Exception in entityX.Exceptions)
-                Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456...Exceptions " + _Exception.Name + " - " + _Exception.Logistic + " - " + _Exception.Refx);
+            ZZTrace.Debug(ZFILE_NAME, "...123456...DATA_STATUS_CODE2 " + entityX.DATA_STATUS_CODE);
+            foreach (LogisticException _Exception in entityX.Exceptions)
+                ZZTrace.Debug(ZFILE_NAME, "...123456...Exceptions " + _Exception.Name + " - " + _Exception.Logistic + " - " + _Exception.Refx);
 
-            Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456...Count " + entityX.Exceptions.Count);
+            ZZTrace.Debug(ZFILE_NAME, "...123456...Count " + entityX.Exceptions.Count);
 
 
             if (entityX.Exceptions.Count == 0)
@@ -203,11 +203,11 @@ namespace Ixlelin.UserPanel
         {
             UID08027AE entityX = _UID08027AM.AddNew(_UID08027AV.Entity);
 
-            Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456...DATA_STATUS_CODE2 " + entityX.DATA_STATUS_CODE);
-            foreach (Dot.StreamObject.LogisticException _Exception in entityX.Exceptions)
-                Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456...Exceptions " + _Exception.Name + " - " + _Exception.Logistic + " - " + _Exception.Refx);
+            ZZTrace.Debug(ZFILE_NAME, "...123456...DATA_STATUS_CODE2 " + entityX.DATA_STATUS_CODE);
+            foreach (LogisticException _Exception in entityX.Exceptions)
+                ZZTrace.Debug(ZFILE_NAME, "...123456...Exceptions " + _Exception.Name + " - " + _Exception.Logistic + " - " + _Exception.Refx);
 
-            Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456...Count " + entityX.Exceptions.Count);
+            ZZTrace.Debug(ZFILE_NAME, "...123456...Count " + entityX.Exceptions.Count);
 
             if (entityX.Exceptions.Count == 0)
             {
@@ -263,7 +263,7 @@ namespace Ixlelin.UserPanel
                 _UID08027AV.Entity = entityX;
                 _UID08027AV.ZZVIEW_STATUS_CODE = _UID08027AV.ZZEventStatus;
                 _UID08027AV.ZZVIEW_STAGEU_CODE = _UID08027AV.ZZEventStage;
-                Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, cAction_Code + "," + cDefined_Code);
+                ZZTrace.Debug(ZFILE_NAME, cAction_Code + "," + cDefined_Code);
             }
 
             _UID08027AV.Exceptions = entityX.Exceptions;
@@ -285,7 +285,7 @@ namespace Ixlelin.UserPanel
                 _UID08027AM.Initialize();
 
                 base.Process();
-                Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "Process");
+                ZZTrace.Debug(ZFILE_NAME, "Process");
 
             }
             catch (LogisticException ex)
@@ -293,7 +293,7 @@ namespace Ixlelin.UserPanel
                 // Business exceptions are shown to the user. Any other exception is shown with its
                 // message as well.
                 _UID08027AV.Exceptions.Add(ex);
-                Dot.StreamObject.ZZTrace.Error(ZFILE_NAME, ex);
+                ZZTrace.Error(ZFILE_NAME, ex);
                 try
                 {
                     // A failure during rollback is logged and swallowed, so the original error
@@ -302,13 +302,13 @@ namespace Ixlelin.UserPanel
                 }
                 catch (Exception ex1)
                 {
-                    Dot.StreamObject.ZZTrace.Error(ZFILE_NAME, ex1);
+                    ZZTrace.Error(ZFILE_NAME, ex1);
                 }
             }
             catch (Exception ex)
             {
                 _UID08027AV.Exceptions.Add(new LogisticException("UID08027A", ex.Message, ""));
-                Dot.StreamObject.ZZTrace.Error(ZFILE_NAME, ex);
+                ZZTrace.Error(ZFILE_NAME, ex);
                 try
                 {
                     this.Trans.RollBack();
@@ -322,7 +322,7 @@ namespace Ixlelin.UserPanel
                 // If the StreamContext constructor threw, Trans may not be the new context, and
                 // Close runs on whatever Trans holds.
                 this.Trans.Close();
-                Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "Finally");
+                ZZTrace.Debug(ZFILE_NAME, "Finally");
             }
         }
 
@@ -334,7 +334,6 @@ namespace Ixlelin.UserPanel
         public override void OnInit(HttpContext objHttpContext)
         {
             _UID08027AV.OnInit(objHttpContext);
-            this.DbName = _UID08027AV.DbName;
             this.DbName = _UID08027AV.DbName;
             this.ZZEventArgs = _UID08027AV.ZZEventArgs;
             this.ZZVIEW_STATUS_CODE = _UID08027AV.ZZVIEW_STATUS_CODE;
