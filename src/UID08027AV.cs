@@ -152,10 +152,10 @@ namespace Ixlelin.UserPanel
             // DbName is set on the live service before it is indexed by ZZLiveBlock. The logon id
             // always comes from the live block. The language falls back to the live block only
             // when the status data has none.
-            XLiveManagement _YLiveService = XLiveManagement.getInstance();
-            _YLiveService.DbName = DbName;
-			ZZLOGON_ID = _YLiveService[ZZLiveBlock].getValue("LOGON_ID");
-			if(LOGON_LANG == "") LOGON_LANG = _YLiveService[ZZLiveBlock].getValue("LOGON_LANG");
+            XLiveManagement _LiveService = XLiveManagement.getInstance();
+            _LiveService.DbName = DbName;
+			ZZLOGON_ID = _LiveService[ZZLiveBlock].getValue("LOGON_ID");
+			if(LOGON_LANG == "") LOGON_LANG = _LiveService[ZZLiveBlock].getValue("LOGON_LANG");
             _Convert.ZZLiveBlock = ZZLiveBlock;
             _Convert.Trans = Trans;
             _Captions = new ZZCaptions();
@@ -182,8 +182,8 @@ namespace Ixlelin.UserPanel
 			// When the ZZLOOKUP_ANY_COLUMN setting is true ("YES" is passed as the default), an
 			// "any column" entry is added ahead of the column entries. The option list's
 			// STATUS_CODE and VIEW_STAGEU_CODE are then set to HIDDEN instead of VIEW.
-			bool zzLookupMuchClause = objSetting.getBoolean("ZZLOOKUP_ANY_COLUMN", "YES");
-			if(zzLookupMuchClause) {
+			bool zzLookupAnyColumn = objSetting.getBoolean("ZZLOOKUP_ANY_COLUMN", "YES");
+			if(zzLookupAnyColumn) {
 				_WebOption.Add("ZZLOOKUP_ANY_COLUMN", _Captions.Caption(UID_CODE, "lbl_ZZLOOKUP_ANY_COLUMN"));
                 _WebOption.STATUS_CODE = "HIDDEN";
                 _WebOption.VIEW_STAGEU_CODE = "HIDDEN";
