@@ -767,8 +767,7 @@ namespace Ixlelin.UserPanel
 
                     for (int i = 0; i < objEntityContainerDetail.Count; i++)
                     {
-                        PSCDTLMEntity objEntityDetail = (PSCDTLMEntity)objEntityContainerDetail[i];
-                        Trans.DeleteEntity(objEntityDetail);
+                        Trans.DeleteEntity(objEntityContainerDetail[i]);
                     }
 
                 }
