@@ -359,13 +359,11 @@ namespace Ixlelin.UserPanel
             //===========XCONTROLZZCDFELECTZZSTART================
             //---- xcontrol S75------------
             objZZCDF.Process();
-            VContexts voCDFS;
             AComponent objCDF;
             // Each user-defined field record becomes one control. CDF_TP_CODE "D" gives a date
             // box, "L" a check box and "N" a number box. Any other code, including empty, gives a
             // text box.
-            foreach(VContexts record in objZZCDF.ZZCDFS) {
-                voCDFS = record;
+            foreach(VContexts voCDFS in objZZCDF.ZZCDFS) {
                 if(voCDFS.getValue("CDF_TP_CODE") == "D") { //-- DATE TYPE
                     objCDF = new WebDateBox();
                 } else if (voCDFS.getValue("CDF_TP_CODE") == "L") { //-- Boolean
